@@ -22,7 +22,7 @@ public class GameMenu : MonoBehaviour {
 	
 	public Text finalLabel;
 	public string winMessage = "Complete";
-	public string lostMessage = "Complete";
+	public string lostMessage = "Failed";
 	
 	public GameObject starsContainer;
 	public GameObject nextLevelButton;

@@ -35,8 +35,7 @@ public class GameMenuTests {
 	[Fact]
 	public void LossAndLastLevel(){
 		BuildLevel(2);
-		menu.lostMessage = "Lost";
-		Assert.Equal("Complete, time 0, level 2: endPanel\nLost, score hidden, stars empty empty empty, saved 0, next open 0\n", Run("OnEnd false"));
+		Assert.Equal("Complete, time 0, level 2: endPanel\nFailed, score hidden, stars empty empty empty, saved 0, next open 0\n", Run("OnEnd false"));
 		BuildLevel(3);
 		Assert.DoesNotContain("nextLevelButton", Run("OnEnd 50"));
 		Assert.DoesNotContain("loaded", Run("OnNextLevel"));
