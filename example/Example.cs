@@ -14,6 +14,7 @@ public static class Example {
 	public static void BuildLevel(int level, bool tutorial = false, bool debug = false){
 		Application.levelCount = 4;
 		Application.loadedLevel = level;
+		MonoBehaviour.routines.Clear();
 		menu = Add<GameMenu>();
 		menu.tutorial = tutorial;
 		menu.debug = debug;
